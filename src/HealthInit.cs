@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class HealthInit : MonoBehaviour
+{
+    [NonSerialized]
+    public static float health;
+    public int SetHealth;
+
+    /// <summary>
+    /// Static health, shared across scenes; reset here from the inspector value.
+    /// </summary>
+    public void Start() => HealthInit.health = SetHealth;
+
+    public void Update()
+    {
+        // Exact zero and below zero both end the player; the find lookup runs each frame.
+        if ((double)HealthInit.health == 0.0 && (bool)GameObject.Find("Player"))
+            GameObject.Destroy((UnityEngine.Object)GameObject.Find("Player"));
+        if ((double)HealthInit.health >= 0.0 || !(bool)GameObject.Find("Player"))
+            return;
+        GameObject.Destroy((UnityEngine.Object)GameObject.Find("Player"));
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class destroy_self : MonoBehaviour
+{
+    public int destroyInXSeconds = 5;
+
+    public IEnumerator Start()
+    {
+        yield return (object) new WaitForSeconds((float)this.destroyInXSeconds);
+        GameObject.Destroy((UnityEngine.Object) this.gameObject);
+    }
+
+    /// <summary>
+    /// Deactivated on quit so it isn't left pending a destroy.
+    /// </summary>
+    public void OnApplicationQuit() => this.gameObject.SetActive(false);
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class spawn_enemy : MonoBehaviour
+{
+	public GameObject enemy1;
+	public GameObject enemy2;
+	public GameObject enemy3;
+	public float startDelay = 1f;
+	public float timeInterval = 5f;
+	public object randomEnemy;
+	public int enemy1xRotation;
+	public int enemy1yRotation;
+	public int enemy1zRotation;
+	public int enemy2xRotation;
+	public int enemy2yRotation;
+	public int enemy2zRotation;
+	public int enemy3xRotation;
+	public int enemy3yRotation;
+	public int enemy3zRotation;
+
+	public IEnumerator Start()
+	{
+		yield return (object) new WaitForSeconds(this.startDelay);
+		// Initial delay happens once; the loop then waits a full interval before each spawn.
+		this.StartCoroutine(this.SpawnEnemy());
+	}
+
+	public IEnumerator SpawnEnemy()
+	{
+		// Loops until this object is disabled or destroyed, one enemy per interval.
+		while (true)
+		{
+			yield return (object) new WaitForSeconds(this.timeInterval);
+			// Boxed int, compared by Equals; Range excludes 4, giving 1 to 3.
+			this.randomEnemy = (object) UnityEngine.Random.Range(1, 4);
+			if (this.randomEnemy.Equals((object) 1))
+			{
+				// Each enemy type uses its own inspector rotation; the returned object is unused.
+				GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.enemy1, this.transform.position, Quaternion.Euler(new Vector3((float) this.enemy1xRotation, (float) this.enemy1yRotation, (float) this.enemy1zRotation))) as GameObject;
+			}
+			if (this.randomEnemy.Equals((object) 2))
+			{
+				GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.enemy2, this.transform.position, Quaternion.Euler(new Vector3((float) this.enemy2xRotation, (float) this.enemy2yRotation, (float) this.enemy2zRotation))) as GameObject;
+			}
+			if (this.randomEnemy.Equals((object) 3))
+			{
+				GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.enemy3, this.transform.position, Quaternion.Euler(new Vector3((float) this.enemy3xRotation, (float) this.enemy3yRotation, (float) this.enemy3zRotation))) as GameObject;
+			}
+		}
+	}
+}
