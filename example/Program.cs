@@ -144,7 +144,7 @@ static class Program
         return g;
     }
 
-    static GameObject Road(GameObject g)
+    static void Road(GameObject g)
     {
         g.AddComponent<Renderer>();
         g.AddComponent<SetScrollSpeed>().speed = 1f;
@@ -155,7 +155,6 @@ static class Program
         piece.DestroyOldObject = 8f;
         piece.NewRepeatedObject = road;
         piece.zCoordinate = -20f;
-        return g;
     }
 
     static void Barrier(string tag, float x, float z, float width, float length)

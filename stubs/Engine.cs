@@ -174,11 +174,11 @@ namespace UnityEngine
                 routines.Remove(routine);
         }
 
-        static void Broadcast(string message, params object[] args)
+        static void Broadcast(string message)
         {
             foreach (var g in objects.ToList())
                 if (g.live)
-                    Send(g, message, args);
+                    Send(g, message);
         }
 
         static void Touch()
