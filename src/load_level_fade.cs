@@ -21,8 +21,9 @@ public class load_level_fade : MonoBehaviour
     public void OnGUI()
     {
         // fadeDir -1 fades the overlay out, +1 fades it in; e.g. at 0.3 a full fade takes about
-        // 3.3 s.
-        this.alpha += (float)this.fadeDir * this.fadeSpeed * Time.deltaTime;
+        // 3.3 s. OnGUI runs for layout and repaint each frame, so alpha steps on repaint only.
+        if (Event.current.type == EventType.Repaint)
+            this.alpha += (float)this.fadeDir * this.fadeSpeed * Time.deltaTime;
         // Clamped so alpha stays between 0 and 1 however long the fade runs.
         this.alpha = Mathf.Clamp01(this.alpha);
         Color color = GUI.color;

@@ -131,6 +131,14 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { Layout, Repaint }
+
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type;
+    }
+
     public static class GUI
     {
         public static Color color = Color.white;

@@ -83,7 +83,11 @@ namespace UnityEngine
                     Step(r);
             Touch();
             Broadcast("LateUpdate");
-            Broadcast("OnGUI");
+            foreach (var type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current.type = type;
+                Broadcast("OnGUI");
+            }
             Sweep();
             released.Clear();
             if (next is int number)
