@@ -15,7 +15,7 @@ public class CarCamAround : MonoBehaviour
 
 	public void LateUpdate()
 	{
-		if ((UnityEngine.Object) target == (UnityEngine.Object) null)
+		if (target == null)
 			return;
 		// Per-frame velocity with the vertical part dropped; divides by deltaTime, so a
 		// zero-length frame would give infinity. The result is never read.

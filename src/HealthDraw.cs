@@ -11,9 +11,9 @@ public class HealthDraw : MonoBehaviour
 	{
 		(this.GetComponent(typeof(TextMesh)) as TextMesh).text = HealthInit.health.ToString("F0");
 		// 49 and 50 overlap only between 49 and 50, where both colours are set.
-		if ((double) HealthInit.health > 49.0)
+		if (HealthInit.health > 49f)
 			this.healthColorWhite.font.material.color = Color.white;
-		if ((double) HealthInit.health < 50.0)
+		if (HealthInit.health < 50f)
 			this.healthColorRed.font.material.color = Color.red;
 	}
 }

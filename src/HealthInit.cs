@@ -16,10 +16,10 @@ public class HealthInit : MonoBehaviour
     public void Update()
     {
         // Exact zero and below zero both end the player; the find lookup runs each frame.
-        if ((double)HealthInit.health == 0.0 && (bool)GameObject.Find("Player"))
-            GameObject.Destroy((UnityEngine.Object)GameObject.Find("Player"));
-        if ((double)HealthInit.health >= 0.0 || !(bool)GameObject.Find("Player"))
+        if (HealthInit.health == 0.0f && GameObject.Find("Player"))
+            GameObject.Destroy(GameObject.Find("Player"));
+        if (HealthInit.health >= 0.0f || !GameObject.Find("Player"))
             return;
-        GameObject.Destroy((UnityEngine.Object)GameObject.Find("Player"));
+        GameObject.Destroy(GameObject.Find("Player"));
     }
 }

@@ -24,7 +24,7 @@ public class TimeIncrementTimer : MonoBehaviour
 	{
 		// Counting happens only strictly between the limits and while Player exists, so a value at
 		// LimitLow never starts counting.
-		if (TimeInit.timing <= this.LimitLow || TimeInit.timing >= this.LimitHigh || !(bool)GameObject.Find("Player"))
+		if (TimeInit.timing <= this.LimitLow || TimeInit.timing >= this.LimitHigh || !GameObject.Find("Player"))
 			return;
 		TimeInit.timing += this.IncrementAmount;
 	}

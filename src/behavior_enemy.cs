@@ -56,7 +56,7 @@ public class behavior_enemy : MonoBehaviour
 		this.enemyTerminate = false;
 		// Lifetime timer starts before the sound delay so both run in parallel.
 		this.StartCoroutine(this.EnemyTimeOut());
-		yield return (object) new WaitForSeconds(this.playEnemySoundSeconds);
+		yield return new WaitForSeconds(this.playEnemySoundSeconds);
 		this.enemySound.Play();
 	}
 
@@ -64,25 +64,25 @@ public class behavior_enemy : MonoBehaviour
 	{
 		// Down moves straight along local X; Left and Right add a 0.3 sideways drift on Z.
 		if (this.enemyDown && !this.ifNeededReverse)
-			this.transform.Translate(new Vector3(1f, 0.0f, 0.0f) * Time.deltaTime * (float)this.enemySpeed);
-		if (this.enemyDown && true == this.ifNeededReverse)
-			this.transform.Translate(new Vector3(-1f, 0.0f, 0.0f) * Time.deltaTime * (float)this.enemySpeed);
+			this.transform.Translate(new Vector3(1f, 0.0f, 0.0f) * Time.deltaTime * this.enemySpeed);
+		if (this.enemyDown && this.ifNeededReverse)
+			this.transform.Translate(new Vector3(-1f, 0.0f, 0.0f) * Time.deltaTime * this.enemySpeed);
 		if (this.enemyLeft && !this.ifNeededReverse)
-			this.transform.Translate(new Vector3(1f, 0.0f, -0.3f) * Time.deltaTime * (float)this.enemySpeed);
-		if (this.enemyLeft && true == this.ifNeededReverse)
-			this.transform.Translate(new Vector3(-1f, 0.0f, 0.3f) * Time.deltaTime * (float)this.enemySpeed);
+			this.transform.Translate(new Vector3(1f, 0.0f, -0.3f) * Time.deltaTime * this.enemySpeed);
+		if (this.enemyLeft && this.ifNeededReverse)
+			this.transform.Translate(new Vector3(-1f, 0.0f, 0.3f) * Time.deltaTime * this.enemySpeed);
 		if (this.enemyRight && !this.ifNeededReverse)
-			this.transform.Translate(new Vector3(1f, 0.0f, 0.3f) * Time.deltaTime * (float)this.enemySpeed);
-		if (this.enemyRight && true == this.ifNeededReverse)
-			this.transform.Translate(new Vector3(-1f, 0.0f, -0.3f) * Time.deltaTime * (float)this.enemySpeed);
+			this.transform.Translate(new Vector3(1f, 0.0f, 0.3f) * Time.deltaTime * this.enemySpeed);
+		if (this.enemyRight && this.ifNeededReverse)
+			this.transform.Translate(new Vector3(-1f, 0.0f, -0.3f) * Time.deltaTime * this.enemySpeed);
 		// enemyTerminate is only ever cleared here, so this branch stays inactive.
 		if (this.enemyTerminate)
-			GameObject.Destroy((UnityEngine.Object) this.gameObject);
+			GameObject.Destroy(this.gameObject);
 		// Destroy sounds are suppressed once the player is gone, stopping sound spawns after game
 		// over.
-		if ((bool) GameObject.Find("Player"))
+		if (GameObject.Find("Player"))
 			behavior_enemy.StopLoadingNewSounds = false;
-		if (!(bool) GameObject.Find("Player"))
+		if (!GameObject.Find("Player"))
 			behavior_enemy.StopLoadingNewSounds = true;
 	}
 
@@ -97,10 +97,10 @@ public class behavior_enemy : MonoBehaviour
 
 	public IEnumerator EnemyTimeOut()
 	{
-		yield return (object) new WaitForSeconds((float)this.enemyTimeDestroy);
+		yield return new WaitForSeconds(this.enemyTimeDestroy);
 		// Effect appears at the spawn point before the enemy is removed.
-		UnityEngine.Object.Instantiate((UnityEngine.Object) this.particleDestroy, this.particleSpawnPoint.transform.position, this.particleSpawnPoint.transform.rotation);
-		UnityEngine.Object.DestroyObject((UnityEngine.Object) this.gameObject);
+		UnityEngine.Object.Instantiate(this.particleDestroy, this.particleSpawnPoint.transform.position, this.particleSpawnPoint.transform.rotation);
+		UnityEngine.Object.DestroyObject(this.gameObject);
 	}
 
 	public void OnDestroy()
@@ -109,7 +109,7 @@ public class behavior_enemy : MonoBehaviour
 		// behind.
 		if (behavior_enemy.GameShuttingDown || this.enemyTerminate || behavior_enemy.StopLoadingNewSounds)
 			return;
-		UnityEngine.Object.Instantiate((UnityEngine.Object) this.soundDestroyObject, this.particleSpawnPoint.transform.position, this.particleSpawnPoint.transform.rotation);
+		UnityEngine.Object.Instantiate(this.soundDestroyObject, this.particleSpawnPoint.transform.position, this.particleSpawnPoint.transform.rotation);
 	}
 
 	/// <summary>

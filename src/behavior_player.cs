@@ -41,10 +41,10 @@ public class behavior_player : MonoBehaviour
 		if (behavior_player.UseTiltControls)
 			this.transform.Translate(-Input.acceleration.x, 0.0f, 0.0f);
 		// First smoke appears under 50 health, unless the heavier effect is already on.
-		if (!this.particle1ActiveCheck.activeInHierarchy && ((double) HealthInit.health < 50.0 && !this.particle2ActiveCheck.activeInHierarchy))
+		if (!this.particle1ActiveCheck.activeInHierarchy && (HealthInit.health < 50f && !this.particle2ActiveCheck.activeInHierarchy))
 			this.damageParticle1.SetActive(true);
 		// Under 25 the heavier effect replaces the first one.
-		if (this.particle2ActiveCheck.activeInHierarchy || (double) HealthInit.health >= 25.0)
+		if (this.particle2ActiveCheck.activeInHierarchy || HealthInit.health >= 25f)
 			return;
 		this.damageParticle2.SetActive(true);
 		this.damageParticle1.SetActive(false);
@@ -53,7 +53,7 @@ public class behavior_player : MonoBehaviour
 	public void OnCollisionStay(Collision collision)
 	{
 		// Drains every physics step of contact, so damage grows with time touching an enemy.
-		if (!(collision.gameObject.tag == "Enemy") || (double) HealthInit.health <= 0.0)
+		if (!(collision.gameObject.tag == "Enemy") || HealthInit.health <= 0.0f)
 			return;
 		HealthInit.health -= this.HealthDecreaseAmount;
 	}
@@ -63,12 +63,12 @@ public class behavior_player : MonoBehaviour
 		if (collision.gameObject.tag == "Enemy")
 			this.carCollisionSound.Play();
 		// Barrier effects react only while alive, keeping effects off after death.
-		if (collision.gameObject.tag == "barrierLeft" && (double) HealthInit.health > 0.0)
+		if (collision.gameObject.tag == "barrierLeft" && HealthInit.health > 0.0f)
 		{
 			this.barrierLeftParticle.SetActiveRecursively(true);
 			this.sideCollisionSound.Play();
 		}
-		if (!(collision.gameObject.tag == "barrierRight") || (double) HealthInit.health <= 0.0)
+		if (!(collision.gameObject.tag == "barrierRight") || HealthInit.health <= 0.0f)
 			return;
 		this.barrierRightParticle.SetActiveRecursively(true);
 		this.sideCollisionSound.Play();
@@ -76,12 +76,12 @@ public class behavior_player : MonoBehaviour
 
 	public void OnCollisionExit(Collision collision)
 	{
-		if (collision.gameObject.tag == "barrierLeft" && (double) HealthInit.health > 0.0)
+		if (collision.gameObject.tag == "barrierLeft" && HealthInit.health > 0.0f)
 		{
 			this.barrierLeftParticle.SetActiveRecursively(false);
 			this.sideCollisionSound.Stop();
 		}
-		if (!(collision.gameObject.tag == "barrierRight") || (double) HealthInit.health <= 0.0)
+		if (!(collision.gameObject.tag == "barrierRight") || HealthInit.health <= 0.0f)
 			return;
 		this.barrierRightParticle.SetActiveRecursively(false);
 		this.sideCollisionSound.Stop();
@@ -92,7 +92,7 @@ public class behavior_player : MonoBehaviour
 		// On quit, skip death effects and scene change; the score is still saved.
 		if (!behavior_player.GameShuttingDown)
 		{
-			UnityEngine.Object.Instantiate((UnityEngine.Object) this.particleDestroy, this.transform.position, this.transform.rotation);
+			UnityEngine.Object.Instantiate(this.particleDestroy, this.transform.position, this.transform.rotation);
 			// Level must be set before fadeOut, which loads it after the fade.
 			load_level_fade.levelToLoad = this.LoadLevelNumberOnDeath;
 			Camera.main.SendMessage("fadeOut");
@@ -104,7 +104,7 @@ public class behavior_player : MonoBehaviour
 		PlayerPrefs.Save();
 		if (behavior_player.GameShuttingDown)
 			return;
-		UnityEngine.Object.Instantiate((UnityEngine.Object) this.soundDestroyObject, this.gameObject.transform.position, this.gameObject.transform.rotation);
+		UnityEngine.Object.Instantiate(this.soundDestroyObject, this.gameObject.transform.position, this.gameObject.transform.rotation);
 	}
 
 	public void OnApplicationQuit() => behavior_player.GameShuttingDown = true;

@@ -8,7 +8,7 @@ public class debug_prefs_reset : MonoBehaviour
     {
         // Clears all saved settings; reads afterward show the defaults.
         PlayerPrefs.DeleteAll();
-        MonoBehaviour.print((object) PlayerPrefs.GetInt("Tilt"));
-        MonoBehaviour.print((object) PlayerPrefs.GetInt("HighScore"));
+        MonoBehaviour.print(PlayerPrefs.GetInt("Tilt"));
+        MonoBehaviour.print(PlayerPrefs.GetInt("HighScore"));
     }
 }

@@ -9,8 +9,8 @@ public class destroy_self : MonoBehaviour
 
     public IEnumerator Start()
     {
-        yield return (object) new WaitForSeconds((float)this.destroyInXSeconds);
-        GameObject.Destroy((UnityEngine.Object) this.gameObject);
+        yield return new WaitForSeconds(this.destroyInXSeconds);
+        GameObject.Destroy(this.gameObject);
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ public class load_level_fade : MonoBehaviour
         // fadeDir -1 fades the overlay out, +1 fades it in; e.g. at 0.3 a full fade takes about
         // 3.3 s. OnGUI runs for layout and repaint each frame, so alpha steps on repaint only.
         if (Event.current.type == EventType.Repaint)
-            this.alpha += (float)this.fadeDir * this.fadeSpeed * Time.deltaTime;
+            this.alpha += this.fadeDir * this.fadeSpeed * Time.deltaTime;
         // Clamped so alpha stays between 0 and 1 however long the fade runs.
         this.alpha = Mathf.Clamp01(this.alpha);
         Color color = GUI.color;
@@ -31,7 +31,7 @@ public class load_level_fade : MonoBehaviour
         GUI.color = color;
         // Negative depth draws the overlay above other GUI.
         GUI.depth = this.drawDepth;
-        GUI.DrawTexture(new Rect(0.0f, 0.0f, (float)Screen.width, (float)Screen.height), (Texture) this.fadeOutTexture);
+        GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width, Screen.height), this.fadeOutTexture);
     }
 
     public void fadeIn() => this.fadeDir = -1;
@@ -45,14 +45,14 @@ public class load_level_fade : MonoBehaviour
         {
             this.fadeDir = 1;
             // Load waits a fixed time, not until alpha reaches 1.
-            yield return (object) new WaitForSeconds(this.loadLevelInSeconds);
+            yield return new WaitForSeconds(this.loadLevelInSeconds);
             Application.LoadLevel(load_level_fade.levelToLoad);
         }
         if (this.delayFadeOut)
         {
-            yield return (object) new WaitForSeconds(this.delayFadeTime);
+            yield return new WaitForSeconds(this.delayFadeTime);
             this.fadeDir = 1;
-            yield return (object) new WaitForSeconds(this.loadLevelInSeconds);
+            yield return new WaitForSeconds(this.loadLevelInSeconds);
             Application.LoadLevel(load_level_fade.levelToLoad);
         }
     }

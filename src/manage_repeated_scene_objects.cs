@@ -26,20 +26,20 @@ public class manage_repeated_scene_objects : MonoBehaviour
 	/// <summary>
 	/// Moves along local axes by direction times speed each second.
 	/// </summary>
-	public void Update() => this.transform.Translate(new Vector3(this.xDirection, this.yDirection, this.zDirection) * Time.deltaTime * (float)this.objectSpeed);
+	public void Update() => this.transform.Translate(new Vector3(this.xDirection, this.yDirection, this.zDirection) * Time.deltaTime * this.objectSpeed);
 
 	public IEnumerator ObjectCreate()
 	{
 		// Runs once: one replacement is spawned at the fixed world point, giving a chained repeat.
-		yield return (object) new WaitForSeconds(this.CreateNewObject);
+		yield return new WaitForSeconds(this.CreateNewObject);
 		if (this.UseReplacementObject)
-			UnityEngine.Object.Instantiate((UnityEngine.Object) this.NewRepeatedObject, new Vector3(this.xCoordinate, this.yCoordinate, this.zCoordinate), this.transform.rotation);
+			UnityEngine.Object.Instantiate(this.NewRepeatedObject, new Vector3(this.xCoordinate, this.yCoordinate, this.zCoordinate), this.transform.rotation);
 	}
 
 	public IEnumerator ObjectDestroy()
 	{
 		// Old piece is removed on its own timer, independent of the replacement.
-		yield return (object) new WaitForSeconds(this.DestroyOldObject);
-		UnityEngine.Object.DestroyObject((UnityEngine.Object) this.gameObject);
+		yield return new WaitForSeconds(this.DestroyOldObject);
+		UnityEngine.Object.DestroyObject(this.gameObject);
 	}
 }

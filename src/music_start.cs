@@ -9,8 +9,8 @@ public class music_start : MonoBehaviour
     public void Start()
     {
         // Looks up the clone by its default instance name so music isn't doubled on scene reload.
-        if ((bool) GameObject.Find("Music(Clone)"))
+        if (GameObject.Find("Music(Clone)"))
             return;
-        UnityEngine.Object.Instantiate((UnityEngine.Object) this.musicObject, this.transform.position, this.transform.rotation);
+        UnityEngine.Object.Instantiate(this.musicObject, this.transform.position, this.transform.rotation);
     }
 }

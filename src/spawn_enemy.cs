@@ -23,7 +23,7 @@ public class spawn_enemy : MonoBehaviour
 
 	public IEnumerator Start()
 	{
-		yield return (object) new WaitForSeconds(this.startDelay);
+		yield return new WaitForSeconds(this.startDelay);
 		// Initial delay happens once; the loop then waits a full interval before each spawn.
 		this.StartCoroutine(this.SpawnEnemy());
 	}
@@ -33,21 +33,21 @@ public class spawn_enemy : MonoBehaviour
 		// Loops until this object is disabled or destroyed, one enemy per interval.
 		while (true)
 		{
-			yield return (object) new WaitForSeconds(this.timeInterval);
+			yield return new WaitForSeconds(this.timeInterval);
 			// Boxed int, compared by Equals; Range excludes 4, giving 1 to 3.
-			this.randomEnemy = (object) UnityEngine.Random.Range(1, 4);
-			if (this.randomEnemy.Equals((object) 1))
+			this.randomEnemy = UnityEngine.Random.Range(1, 4);
+			if (this.randomEnemy.Equals(1))
 			{
 				// Each enemy type uses its own inspector rotation; the returned object is unused.
-				GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.enemy1, this.transform.position, Quaternion.Euler(new Vector3((float) this.enemy1xRotation, (float) this.enemy1yRotation, (float) this.enemy1zRotation))) as GameObject;
+				GameObject gameObject = UnityEngine.Object.Instantiate(this.enemy1, this.transform.position, Quaternion.Euler(new Vector3(this.enemy1xRotation, this.enemy1yRotation, this.enemy1zRotation))) as GameObject;
 			}
-			if (this.randomEnemy.Equals((object) 2))
+			if (this.randomEnemy.Equals(2))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.enemy2, this.transform.position, Quaternion.Euler(new Vector3((float) this.enemy2xRotation, (float) this.enemy2yRotation, (float) this.enemy2zRotation))) as GameObject;
+				GameObject gameObject = UnityEngine.Object.Instantiate(this.enemy2, this.transform.position, Quaternion.Euler(new Vector3(this.enemy2xRotation, this.enemy2yRotation, this.enemy2zRotation))) as GameObject;
 			}
-			if (this.randomEnemy.Equals((object) 3))
+			if (this.randomEnemy.Equals(3))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.enemy3, this.transform.position, Quaternion.Euler(new Vector3((float) this.enemy3xRotation, (float) this.enemy3yRotation, (float) this.enemy3zRotation))) as GameObject;
+				GameObject gameObject = UnityEngine.Object.Instantiate(this.enemy3, this.transform.position, Quaternion.Euler(new Vector3(this.enemy3xRotation, this.enemy3yRotation, this.enemy3zRotation))) as GameObject;
 			}
 		}
 	}
