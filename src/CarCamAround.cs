@@ -17,27 +17,20 @@ public class CarCamAround : MonoBehaviour
 	{
 		if (target == null)
 			return;
-		// Per-frame velocity with the vertical part dropped; divides by deltaTime, so a
-		// zero-length frame would give infinity. The result is never read.
-		Vector3 vector3 = (target.position - lastPos) / Time.deltaTime;
-		vector3.y = 0.0f;
 		lastPos = target.position;
 		rot = rot + Time.deltaTime;
 		// Orbit angle starts at -45 degrees and turns 30 degrees per second, e.g. after 2 s it is
 		// -105.
 		wantedRotationAngle = (float) (-45.0 - (double) rot * 30.0);
-		float num2 = 1.25f;
 		float height = transform.position.y;
-		float y = wantedRotationAngle;
 		// Height eases toward a fixed 1.25 rather than following the target's height.
-		height = Mathf.Lerp(height, num2, heightDamping * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0.0f, y, 0.0f);
-		Vector3 position = target.position;
-		Vector3 vector3_1 = position - quaternion * Vector3.forward * distance;
-		vector3_1.y = height;
+		height = Mathf.Lerp(height, 1.25f, heightDamping * Time.deltaTime);
+		Quaternion rotation = Quaternion.Euler(0.0f, wantedRotationAngle, 0.0f);
+		Vector3 wantedPosition = target.position - rotation * Vector3.forward * distance;
+		wantedPosition.y = height;
 		// Smoothing factor 10 per second; frame rates below 10 fps overshoot because the factor
 		// exceeds 1.
-		transform.position = Vector3.Lerp(transform.position, vector3_1, Time.deltaTime * 10f);
+		transform.position = Vector3.Lerp(transform.position, wantedPosition, Time.deltaTime * 10f);
 		Vector3 worldPosition = target.position;
 		// Look at the target's ground point so the camera tilts down toward it.
 		worldPosition.y = 0.0f;

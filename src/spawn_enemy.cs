@@ -38,16 +38,16 @@ public class spawn_enemy : MonoBehaviour
 			this.randomEnemy = UnityEngine.Random.Range(1, 4);
 			if (this.randomEnemy.Equals(1))
 			{
-				// Each enemy type uses its own inspector rotation; the returned object is unused.
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.enemy1, this.transform.position, Quaternion.Euler(new Vector3(this.enemy1xRotation, this.enemy1yRotation, this.enemy1zRotation))) as GameObject;
+				// Each enemy type uses its own inspector rotation.
+				UnityEngine.Object.Instantiate(this.enemy1, this.transform.position, Quaternion.Euler(new Vector3(this.enemy1xRotation, this.enemy1yRotation, this.enemy1zRotation)));
 			}
 			if (this.randomEnemy.Equals(2))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.enemy2, this.transform.position, Quaternion.Euler(new Vector3(this.enemy2xRotation, this.enemy2yRotation, this.enemy2zRotation))) as GameObject;
+				UnityEngine.Object.Instantiate(this.enemy2, this.transform.position, Quaternion.Euler(new Vector3(this.enemy2xRotation, this.enemy2yRotation, this.enemy2zRotation)));
 			}
 			if (this.randomEnemy.Equals(3))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.enemy3, this.transform.position, Quaternion.Euler(new Vector3(this.enemy3xRotation, this.enemy3yRotation, this.enemy3zRotation))) as GameObject;
+				UnityEngine.Object.Instantiate(this.enemy3, this.transform.position, Quaternion.Euler(new Vector3(this.enemy3xRotation, this.enemy3yRotation, this.enemy3zRotation)));
 			}
 		}
 	}
