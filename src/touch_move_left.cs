@@ -3,17 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class touch_move_left: MonoBehaviour
 {
-    public UnityEngine.GameObject player;
+    public GameObject player;
     public int speed = 5;
     /// <summary>
     /// Static, so every instance of this button shares one flag.
     /// </summary>
     [System.NonSerialized]
     public static bool left;
-
-    static touch_move_left()
-    {
-    }
 
     public virtual void  Update()
     {
@@ -60,10 +56,5 @@ public class touch_move_left: MonoBehaviour
         {
             player.transform.Translate (new Vector3(0,0,0) * Time.deltaTime * speed);
         }
-    }
-
-
-    public virtual void  Main()
-    {
     }
 }
