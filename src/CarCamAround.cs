@@ -18,7 +18,7 @@ public class CarCamAround : MonoBehaviour
 		if (target == null)
 			return;
 		lastPos = target.position;
-		rot = rot + Time.deltaTime;
+		rot += Time.deltaTime;
 		// Orbit angle starts at -45 degrees and turns 30 degrees per second, e.g. after 2 s it is
 		// -105.
 		wantedRotationAngle = (float) (-45.0 - (double) rot * 30.0);

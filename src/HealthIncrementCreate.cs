@@ -10,5 +10,5 @@ public class HealthIncrementCreate : MonoBehaviour
     /// Adds to health once when this object starts; order against HealthInit.Start decides whether
     /// it survives.
     /// </summary>
-    public void Start() => HealthInit.health = HealthInit.health + HealthAmount;
+    public void Start() => HealthInit.health += HealthAmount;
 }

@@ -5,15 +5,9 @@ using UnityEngine;
 public class TimeIncrementTimer : MonoBehaviour
 {
 	public float timer;
-	public int IncrementAmount;
+	public int IncrementAmount = 1;
 	public int LimitLow;
-	public int LimitHigh;
-
-	public TimeIncrementTimer()
-	{
-		this.IncrementAmount = 1;
-		this.LimitHigh = 60;
-	}
+	public int LimitHigh = 60;
 
 	/// <summary>
 	/// timer is both first delay and period; zero or less is not a valid repeat rate.
