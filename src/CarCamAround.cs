@@ -17,7 +17,6 @@ public class CarCamAround : MonoBehaviour
 	{
 		if (target == null)
 			return;
-		lastPos = target.position;
 		rot += Time.deltaTime;
 		// Orbit angle starts at -45 degrees and turns 30 degrees per second, e.g. after 2 s it is
 		// -105.
